@@ -3,6 +3,12 @@ using UnityEngine;
 
 namespace UnityEngine.Tilemaps {
     [Serializable]
+    public struct WeightedSprite {
+        public Sprite Sprite;
+        public int Weight;
+    }
+
+    [Serializable]
     public class RandomTile : Tile {
         [SerializeField]
         public Sprite[] m_Sprites;
