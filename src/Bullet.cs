@@ -20,8 +20,8 @@ public class Bullet : MonoBehaviour
     void Update()
     {
         // weapon must be set before the first frame, and dir stays zero until SetDirection is
-        // called.
-        transform.Translate(dir * weapon.bulletSpeed * Time.deltaTime);
+        // called. dir is already a world direction, so it is not turned by the bullet's rotation.
+        transform.Translate(dir * weapon.bulletSpeed * Time.deltaTime, Space.World);
 
         // Range is measured from the spawn point recorded in Start.
         if (Vector3.Distance(startPos, transform.position) > weapon.range)

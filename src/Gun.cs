@@ -59,11 +59,26 @@ public class Gun : MonoBehaviour {
         }
         audioSource.clip = shotSound;
         audioSource.Play();
+        SpawnBullets();
+        // fireRate is a delay in seconds between shots, not shots per second: with 5 the gun fires
+        // once every 5 seconds.
+        nextFire = Time.time + weapon.fireRate;
+        currentAmmo--;
+    }
+
+    protected virtual void SpawnBullets() {
+        SpawnBullet(Quaternion.identity);
+    }
+
+    /// <summary>
+    /// Sends one bullet from the fire point along the aim turned by spread.
+    /// </summary>
+    protected void SpawnBullet(Quaternion spread) {
         GameObject bullet = Instantiate(bulletPrefab, firePoint.position, new Quaternion(0f, 0f, 0f, 0f), junkParent);
         RotateBullet(bullet);
           Bullet bulletComponent = bullet.GetComponent<Bullet>();
           bulletComponent.weapon = weapon;
-        Vector3 forward = weaponHolder.transform.right;
+        Vector3 forward = spread * weaponHolder.transform.right;
           // The holder is mirrored when facing left, so its right vector is negated to send the
           // bullet toward the cursor.
           if (player.facingRight) {
@@ -71,10 +86,6 @@ public class Gun : MonoBehaviour {
           } else if (!player.facingRight) {
             bulletComponent.SetDirection(-forward.normalized);
             }
-        // fireRate is a delay in seconds between shots, not shots per second: with 5 the gun fires
-        // once every 5 seconds.
-        nextFire = Time.time + weapon.fireRate;
-        currentAmmo--;
     }
 
     void RotateBullet(GameObject bulletGO) {

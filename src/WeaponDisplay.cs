@@ -57,7 +57,7 @@ public class WeaponDisplay : MonoBehaviour
         nameText.SetText(weapon.weaponName.ToString());
         damageText.SetText("Damage: " + weapon.damage);
         fireRateText.SetText("Fire Rate: " + weapon.fireRate);
-        rangeText.SetText("Range: " + weapon.fireRate);
+        rangeText.SetText("Range: " + weapon.range);
         bulletSpeedText.SetText("Bullet Speed: " + weapon.bulletSpeed);
         magCapacityText.SetText("Mag Capacity: " + weapon.magCapacity);
 

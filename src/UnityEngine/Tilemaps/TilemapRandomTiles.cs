@@ -78,9 +78,9 @@ namespace UnityEngine.Tilemaps {
             // Iterate 'Sprite Weights' and find respective Sprite to display for this random value
             foreach (WeightedSprite data in Sprites)
             {
-                // With weights 1 and 3, values 0 and 1 pick the first sprite, 2 and 3 the second.
+                // With weights 1 and 3, value 0 picks the first sprite, 1 to 3 the second.
                 randomVal -= data.Weight;
-                if (randomVal <= 0)
+                if (randomVal < 0)
                 {
                     tileData.sprite = data.Sprite;
                     break;
