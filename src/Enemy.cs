@@ -14,6 +14,10 @@ public class Enemy : MonoBehaviour
     }
 
     public void TakeDamage(float dmg) {
+        // An enemy already at zero stays until the end of the frame; further hits pay nothing.
+        if (currentHealth <= 0) {
+            return;
+        }
         currentHealth -= dmg;
         FloatingTextController.instance.CreateFloatingText(dmg.ToString(), Camera.main.WorldToScreenPoint(transform.position));
         

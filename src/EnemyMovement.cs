@@ -79,11 +79,11 @@ public class EnemyMovement : MonoBehaviour
         float dist1 = Vector3.Distance(transform.position, GetWaypoint(waypoint1).position);
         float dist2 = Vector3.Distance(transform.position, GetWaypoint(waypoint2).position);
 
-        // Equal distances leave currentTarget unchanged.
+        // Equal distances pick waypoint2, so a target is always set.
         if (dist1 < dist2) {
             currentTarget = GetWaypoint(waypoint1);
         }
-        else if (dist2 < dist1) {
+        else {
             currentTarget = GetWaypoint(waypoint2);
         }
     }

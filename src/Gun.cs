@@ -35,6 +35,9 @@ public class Gun : MonoBehaviour {
     }
 
     void Update() {
+        if (GameManager.gameEnded || GameManager.gamePaused) {
+            return;
+        }
         // Automatic weapons fire while the button is held, limited by fireRate; others need a
         // fresh click per shot.
         if (Input.GetMouseButton(0) && canShoot() && weapon.automatic && !reloading) {

@@ -71,6 +71,7 @@ public class PlayerTests {
         Assert.NotNull(Play.Find("Pause Screen"));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0, Player.position.x);
+        Assert.Equal("", Play.Run("mouse 700 510", "click", "frames 1"));
         Play.Run("release D", "press Escape");
         Assert.Null(Play.Find("Pause Screen"));
         Assert.Equal(1, Time.timeScale);
