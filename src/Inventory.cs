@@ -104,7 +104,7 @@ public class Inventory : MonoBehaviour {
         for (int i = 0; i < ownedWeaponsTexts.Length; i++) {
             if (ownedWeapons.Count > i) {
                 ownedWeaponsTexts[i].gameObject.SetActive(true);
-                ownedWeaponsTexts[i].SetText(FindWeaponByID(ownedWeapons[i]).weaponName.ToString());
+                ownedWeaponsTexts[i].SetText(FindWeaponByID(ownedWeapons[i]).weaponName);
             } else {
                 break;
             }

@@ -54,7 +54,7 @@ public class WeaponDisplay : MonoBehaviour
             boughtText.gameObject.SetActive(true);
         }
 
-        nameText.SetText(weapon.weaponName.ToString());
+        nameText.SetText(weapon.weaponName);
         damageText.SetText("Damage: " + weapon.damage);
         fireRateText.SetText("Fire Rate: " + weapon.fireRate);
         rangeText.SetText("Range: " + weapon.range);
